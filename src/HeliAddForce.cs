@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class HeliAddForce : MonoBehaviour
+{
+
+    public Rigidbody rigidBody;
+    public GameObject explode;
+    public AudioClip audioClip;
+    // Use this for initialization
+    void Start()
+    {
+        rigidBody = this.GetComponent<Rigidbody>();
+        // Scaled by Time.deltaTime, so this one-off launch varies with frame rate; at 1/60 s the
+        // multiplier is 1000.
+        rigidBody.AddForce(new Vector3(0.2f, 1, 0) * Time.deltaTime * 60000, ForceMode.Impulse);
+        rigidBody.AddTorque(Vector3.right * Time.deltaTime * 40, ForceMode.Impulse);
+        print("It is working");
+    }
+    void Awake()
+    {
+
+    }
+    void OnEnable()
+    {
+
+    }
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    void OnTriggerEnter(Collider hit)
+    {
+        print("Heli Collides with : " + hit.GetComponent<Collider>().name);
+        if (hit.GetComponent<Collider>().tag.Equals("Water"))
+        {
+            print("Water Collides with me");
+            explode.SetActive(true);
+            // The whole root object is removed 2 seconds later, leaving the explosion visible
+            // until then.
+            Destroy(gameObject.transform.root.gameObject, 2f);
+            if (Constants.isSoundOn())
+            {
+                AudioSource.PlayClipAtPoint(audioClip, Camera.main.transform.position);
+            }
+        }
+    }
+}

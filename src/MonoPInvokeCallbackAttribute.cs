@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Marker only: the constructor discards the type argument and stores nothing.
+/// </summary>
+public sealed class MonoPInvokeCallbackAttribute : Attribute
+{
+    public MonoPInvokeCallbackAttribute(Type type)
+    {
+    }
+}

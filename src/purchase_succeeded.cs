@@ -1,0 +1,89 @@
+using UnityEngine;
+
+public class purchase_succeeded : MonoBehaviour {
+	public static bool should_show_ads = false;
+	int scene_no;
+
+	// Use this for initialization
+	void Awake () {
+		// The key is created with 0 first so the check below reads a defined value.
+		set_ads_playerprefs();
+		check_should_show_ads();
+	}
+
+	void Start () {
+	}
+
+	/// <summary>
+	/// scene_no picks who is told about new coins: 0 is the main menu, 1 is in-game, other scenes
+	/// only save.
+	/// </summary>
+	void OnLevelWasLoaded(int level) {
+		scene_no = level;
+	}
+
+	public void ads_purchased_CB() {
+		PlayerPrefs.SetInt("ads_bought", 1);
+		should_show_ads = false;
+		GoogleMobileAdsImplement google_script = gameObject.GetComponent<GoogleMobileAdsImplement>();
+		if (google_script != null) {
+		}
+	}
+	
+	public void coins1PurchaseSuccessCb() {
+		int value = store.deals_prices[0];
+		set_coins_value(value);
+	}
+
+	public void coins2PurchaseSuccessCb() {
+		int value = store.deals_prices[1];
+		set_coins_value(value);
+	}
+
+	public void coins3PurchaseSuccessCb() {
+		int value = store.deals_prices[2];
+		set_coins_value(value);
+	}
+
+	public void coins4PurchaseSuccessCb() {
+		int value = store.deals_prices[3];
+		set_coins_value(value);
+	}
+
+
+	public void set_coins_value(int value) {
+		// A missing total_coins key reads as 0, so the first purchase starts from zero.
+		int coins = PlayerPrefs.GetInt("total_coins");
+		coins += value;
+		PlayerPrefs.SetInt("total_coins", coins);
+		switch (scene_no) {
+		case 0: // main menu
+			if (Camera.main != null) {
+				Camera.main.SendMessage("coins_increased");
+			} else
+				print("Camera not found");
+			break;
+		case 1: // in-game
+			if (GameObject.FindGameObjectWithTag("ingamegui") != null) {
+				GameObject ingamegui_script = GameObject.FindGameObjectWithTag("ingamegui");
+				ingamegui_script.SendMessage("coins_increased");
+			}
+			break;
+		}
+	}
+
+	public void set_ads_playerprefs() {
+		if (!PlayerPrefs.HasKey("ads_bought")) {
+			PlayerPrefs.SetInt("ads_bought", 0);
+		}
+	}
+
+	public void check_should_show_ads() {
+		if (PlayerPrefs.GetInt("ads_bought") == 1) {
+			should_show_ads = false;
+		} else {
+			should_show_ads = true;
+		}
+	}
+
+}

@@ -29,4 +29,12 @@ public static class Constants    //sound and music mute unmute action
     {
         PlayerPrefs.SetInt("sound", val);
     }
+
+    /// <summary>
+    /// The game's own store page, where players rate it.
+    /// </summary>
+    public static string GetAppURI()
+    {
+        return "https://play.google.com/store/apps/details?id=com.gallevio.gunship.gunner.battlefield.google";
+    }
 }

@@ -14,7 +14,7 @@ public class ExplosionObject : MonoBehaviour {
 	public bool RandomScale=false;
 	
 	void Start () {
-		if(Sounds.Length >0&& GameManager1.isSoundMute == false)
+		if(Sounds.Length >0&& Constants.isSoundOn())
 		AudioSource.PlayClipAtPoint(Sounds[Random.Range(0,Sounds.Length)],transform.position);
 		
 		if(Prefab)

@@ -54,6 +54,7 @@ public GameObject air_strike_explosion;
 		is_moving = true;
 		// Integer overload: a whole distance from 5 to 14.
 		stopping_distance = Random.Range(5,15);
+		StartCoroutine(check_for_others());
 	}
 
 IEnumerator check_for_others()

@@ -27,11 +27,11 @@ public UIController uiController;
 	uiController = FindObjectOfType<UIController>();
 	
 	
-	int selected_pos =  PlayerPrefs.GetInt("armour_selected");
+	int selected_pos =  PlayerPrefs.GetInt("armour_selected", -1);
 	if(selected_pos != -1)
 	{
 	// Armour starts the damage below zero. Slot 2 gives -140, so 240 points are needed to reach
-	// 100. A missing key reads as 0, which counts as slot 0.
+	// 100. A missing key reads as -1, no armour.
 	overall_damage = -(100 + selected_pos * 20);
 	int shield_num = PlayerPrefs.GetInt("shield_" + selected_pos);
 	// Each use spends one shield and never stores a count below zero.
@@ -82,7 +82,7 @@ public UIController uiController;
 	}
 	public void make_damage(float current_damage)
 	{
-	if(!GameManager1.isSoundMute){
+	if(Constants.isSoundOn()){
 	GetComponent<AudioSource>().Play();
 	}
 	// Hits of 12 or more reopen the window and show a full-alpha overlay, so they land even during

@@ -23,7 +23,7 @@ public class purchase_succeeded : MonoBehaviour {
 	}
 
 	public void ads_purchased_CB() {
-		PlayerPrefs.SetInt("ads_bought", 1);
+		PlayerPrefs.SetInt("AddsBought", 1);
 		should_show_ads = false;
 		GoogleMobileAdsImplement google_script = gameObject.GetComponent<GoogleMobileAdsImplement>();
 		if (google_script != null) {
@@ -52,10 +52,10 @@ public class purchase_succeeded : MonoBehaviour {
 
 
 	public void set_coins_value(int value) {
-		// A missing total_coins key reads as 0, so the first purchase starts from zero.
-		int coins = PlayerPrefs.GetInt("total_coins");
+		// A missing TotalCoins key reads as 0, so the first purchase starts from zero.
+		int coins = PlayerPrefs.GetInt("TotalCoins");
 		coins += value;
-		PlayerPrefs.SetInt("total_coins", coins);
+		PlayerPrefs.SetInt("TotalCoins", coins);
 		switch (scene_no) {
 		case 0: // main menu
 			if (Camera.main != null) {
@@ -73,13 +73,13 @@ public class purchase_succeeded : MonoBehaviour {
 	}
 
 	public void set_ads_playerprefs() {
-		if (!PlayerPrefs.HasKey("ads_bought")) {
-			PlayerPrefs.SetInt("ads_bought", 0);
+		if (!PlayerPrefs.HasKey("AddsBought")) {
+			PlayerPrefs.SetInt("AddsBought", 0);
 		}
 	}
 
 	public void check_should_show_ads() {
-		if (PlayerPrefs.GetInt("ads_bought") == 1) {
+		if (PlayerPrefs.GetInt("AddsBought") == 1) {
 			should_show_ads = false;
 		} else {
 			should_show_ads = true;

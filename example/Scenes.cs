@@ -204,7 +204,7 @@ public static class Scenes
 		Add<InGameGUI>(gui);
 
 		var prefabs = GameplayPrefabs();
-		var spawner = At(Obj("EnemySpawner", null, "enemy_spawner"), 0, 0, 200);
+		var spawner = At(Obj("EnemySpawner", null, "enemy_spawner"), 0, 0, -200);
 		var spawn = Add<enemy_spawner>(spawner);
 		spawn.number_of_humvees = new int[21];
 		spawn.number_of_helis = new int[21];
@@ -217,9 +217,9 @@ public static class Scenes
 		}
 		spawn.humvee_prefab = prefabs.humvee;
 		spawn.heli_prefab = prefabs.heli;
-		Places("HeliDestinations", "heli_dest_pos", new Vector3(0, 0, 90), new Vector3(0, 0, 100), new Vector3(0, 0, 110));
-		Places("HumveeStarts", "humvee_spawn_pos", new Vector3(0, 0, 150), new Vector3(0, 0, 160));
-		Places("HumveeEnds", "humvee_end_pos", new Vector3(0, 0, 60));
+		Places("HeliDestinations", "heli_dest_pos", new Vector3(0, 0, -90), new Vector3(0, 0, -100), new Vector3(0, 0, -110));
+		Places("HumveeStarts", "humvee_spawn_pos", new Vector3(0, 0, -150), new Vector3(0, 0, -160));
+		Places("HumveeEnds", "humvee_end_pos", new Vector3(0, 0, -60));
 
 		var player = Obj("Player", null, "Player");
 		Body(player, 6f);
@@ -242,6 +242,8 @@ public static class Scenes
 		var missileLauncher = Add<WeaponLauncher>(At(Obj("MissileLauncher", player), 2, -1, 8));
 		missileLauncher.Missile = prefabs.missile;
 		missileLauncher.FireRate = 0.8f;
+		// The player looks down the -z axis, where the enemies come from facing it.
+		player.transform.rotation = Quaternion.Euler(0, 180, 0);
 		var weapons = Add<WeaponController>(Obj("Weapons"));
 		weapons.weapon_models = new[] { missileModel, gunModel };
 		weapons.WeaponLists = new[] { missileLauncher.gameObject, gunLauncher.gameObject };
@@ -282,7 +284,7 @@ public static class Scenes
 		ui.tapToPlay = Obj("TapToPlay", canvas);
 		Btn(ui.tapToPlay, "Tap To Play", ui.TapToPlay);
 
-		ui.pauseUI = Obj("Pause", canvas, null, false);
+		ui.pauseUI = Obj("PausePanel", canvas, null, false);
 		var pause = Add<BaseUI>(ui.pauseUI);
 		foreach (string action in new[] { "Resume", "Replay", "Menu", "Store" }) Btn(ui.pauseUI, action, () => pause.UIClicks(action));
 		var music = Add<ingame_music>(Obj("Ambience"));
@@ -320,7 +322,7 @@ public static class Scenes
 		ui.weaponController = weapons;
 		ui.weaponLauncher = missileLauncher;
 		ui.StartVoice = voices;
-		ui.LevelUpBoat = At(Obj("LevelUpBoat", null, null, false), 0, -8, 30);
+		ui.LevelUpBoat = At(Obj("LevelUpBoat", null, null, false), 0, -8, -30);
 
 		var starter = Add<game_starter>(Obj("GameStarter"));
 		starter.env_array = Fill(prefabs.environment);
@@ -328,7 +330,7 @@ public static class Scenes
 		starter.prefabs_enemy_objs = new[] { prefabs.heli, prefabs.soldier, prefabs.barrel };
 		starter.gui_btns = legacy;
 
-		var water = At(Obj("Water", null, "Water"), 0, -1000, 100);
+		var water = At(Obj("Water", null, "Water"), 0, -1000, -100);
 		Body(water, 990f, true);
 
 		manager.AnimCamera = Obj("DeathCamera", null, null, false);
@@ -406,6 +408,8 @@ public static class Scenes
 		heliGun.rocket_prefab = enemyRocket;
 
 		var humveeWreck = Engine.Prefab(Obj("HumveeWreck"));
+		Body(humveeWreck, 2.5f, true);
+		Add<Rigidbody>(humveeWreck);
 		Add<destroy_after>(humveeWreck).destroy_time = 10;
 		set.humvee = Engine.Prefab(Obj("Humvee1", null, "Enemy"));
 		Body(set.humvee, 3f);
@@ -455,7 +459,7 @@ public static class Scenes
 
 		set.environment = Engine.Prefab(Obj("Environment"));
 		var places = Add<array_start_pos>(set.environment);
-		places.array_enemy_pos = Points(set.environment, new Vector3(0, 0, 180), new Vector3(6, 0, 40), new Vector3(-6, 0, 40), new Vector3(0, 0, 40));
+		places.array_enemy_pos = Points(set.environment, new Vector3(0, 0, -180), new Vector3(6, 0, -40), new Vector3(-6, 0, -40), new Vector3(0, 0, -40));
 		places.level_elements = new[] { 0, 1, 1, 2 };
 		Add<rotate>(Obj("Radar", set.environment));
 		return set;

@@ -36,7 +36,7 @@ public static class Session
 		int space = line.IndexOf(' ');
 		string verb = space < 0 ? line : line.Substring(0, space);
 		string arg = space < 0 ? "" : line.Substring(space + 1).Trim();
-		int scene = Application.loadedLevel;
+		int loads = Engine.scenesLoaded;
 		float seconds;
 		switch (verb)
 		{
@@ -67,10 +67,11 @@ public static class Session
 				break;
 		}
 		// A scene loaded by this command starts its scripts before the next input.
-		if (Application.loadedLevel != scene) Engine.Frame();
+		if (Engine.scenesLoaded != loads) Engine.Frame();
 	}
 
-	/// <summary>The shown button of that name, one that can be tapped first.</summary>
+	/// <summary>The shown button of that name that is drawn last, so on top, one that can be tapped
+	/// first.</summary>
 	static Button Find(string name)
 	{
 		GameObject canvas = GameObject.Find("Canvas");
@@ -81,7 +82,7 @@ public static class Session
 	{
 		if (!t.gameObject.activeInHierarchy) return found;
 		Button b = t.gameObject.GetComponent<Button>();
-		if (b != null && t.gameObject.name == name && (found == null || (!found.Tappable && b.Tappable))) found = b;
+		if (b != null && t.gameObject.name == name && (found == null || b.Tappable || !found.Tappable)) found = b;
 		for (int i = 0; i < t.childCount; i++) found = Find(t.GetChild(i), name, found);
 		return found;
 	}

@@ -21,6 +21,8 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
 		internal static int sceneIndex = -1, pendingScene = -1;
 
+		/// <summary>How many scenes have been loaded, a reload of the same one included.</summary>
+		public static int scenesLoaded { get; private set; }
 		/// <summary>Set once Application.Quit is called.</summary>
 		public static bool quit;
 		/// <summary>Every exception a script threw, as Unity logs and survives them.</summary>
@@ -157,6 +159,7 @@ namespace UnityEngine
 				if (go.transform.parent == null && !go.transform.root.gameObject.keep) Remove(go);
 			destroyQueue.RemoveAll(d => d.Key.destroyed);
 			sceneIndex = index;
+			scenesLoaded++;
 			int first = objects.Count;
 			loading = true;
 			try { scenes[index].Value(); }

@@ -79,18 +79,6 @@ public static class Scenes
 		Add<class_of_trans>(go).trasn = Points(go, at);
 	}
 
-	static StoreManager Store() { return Singleton<GameController>.Instance.storeManager; }
-
-	/// <summary>Buttons that select an armour pack, as a store panel offers them.</summary>
-	static void ArmourButtons(GameObject panel)
-	{
-		for (int slot = 0; slot < 3; slot++)
-		{
-			int s = slot;
-			Btn(panel, "Armour " + (slot + 1), () => Store().SetSelectedArmour(s));
-		}
-	}
-
 	static void MainMenu()
 	{
 		// Kept across scenes: the first copies stay and later ones drop themselves.
@@ -191,7 +179,6 @@ public static class Scenes
 		levels.loadingPanel = Obj("Loading", canvas, null, false);
 		Label(levels.loadingPanel, "Message", "Loading...");
 		levels.StoreUI = Obj("StoreUI", canvas, null, false);
-		ArmourButtons(levels.StoreUI);
 		Btn(levels.StoreUI, "Play", levels.Play);
 		Btn(levels.StoreUI, "Close", () => levels.StoreUI.SetActive(false));
 	}
@@ -314,7 +301,6 @@ public static class Scenes
 
 		ui.store = Obj("StorePanel", canvas, null, false);
 		var storePanel = Add<BaseUI>(ui.store);
-		ArmourButtons(ui.store);
 		Btn(ui.store, "Close", () => storePanel.UIClicks("Resume"));
 
 		ui.player = player;

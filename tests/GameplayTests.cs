@@ -133,7 +133,8 @@ public class GameplayTests : GameTest
 		Hit(50);
 		Assert.Equal("50", Label("Health"));
 		Restart();
-		Do("tap Play", "wait 0.2", "tap Mission 1", "wait 0.2", "tap Stage 1", "tap Armour 2", "tap Play", "wait 0.2", "tap Tap To Play");
+		Game.storeManager.SetSelectedArmour(1);
+		Play(1, 1);
 		ClearEnemies();
 		Hit(200);
 		Assert.Equal("20", Label("Health"));
@@ -159,7 +160,8 @@ public class GameplayTests : GameTest
 			Assert.Equal(0f, Time.timeScale);
 			Do("tap Close");
 		}
-		Do("tap Pause", "tap Store", "tap Armour 2", "tap Close", "tap Armour");
+		Game.storeManager.SetSelectedArmour(1);
+		Do("tap Armour");
 		Assert.Equal("120", Label("Armour Health"));
 		Hit(30);
 		Assert.Equal(new[] { "90", "100" }, new[] { Label("Armour Health"), Label("Health") });

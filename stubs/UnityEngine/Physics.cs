@@ -27,7 +27,6 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public float mass = 1f;
 		public bool useGravity = true;
-		public bool isKinematic;
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
@@ -52,7 +51,6 @@ namespace UnityEngine
 
 		internal void Integrate(float dt)
 		{
-			if (isKinematic) return;
 			if (useGravity) velocity += Physics.gravity * dt;
 			transform.position += velocity * dt;
 			float angle = angularVelocity.magnitude * dt * 180f / (float)Math.PI;

@@ -26,6 +26,14 @@ public static class Scenes
 		return go;
 	}
 
+	/// <summary>A panel drawn over what came before it, so it takes the taps there.</summary>
+	static GameObject Panel(string name, GameObject parent, bool active = false, string tag = null)
+	{
+		var go = Obj(name, parent, tag, active);
+		Add<CanvasGroup>(go);
+		return go;
+	}
+
 	static GameObject At(GameObject go, float x, float y, float z)
 	{
 		go.transform.position = new Vector3(x, y, z);
@@ -108,7 +116,7 @@ public static class Scenes
 		Btn(canvas, "Exit", menu.CrossPressed);
 		menu.adssObj = Btn(canvas, "No Ads", menu.buyAddsPressed).gameObject;
 
-		var settings = Obj("SettingsUI", canvas, null, false);
+		var settings = Panel("SettingsUI", canvas);
 		var options = Add<OptionsUIController>(settings);
 		options.onOffSprite = new[] { new Sprite { name = "on" }, new Sprite { name = "off" } };
 		options.Music = Add<Image>(Btn(settings, "Music", options.MusicClicked).gameObject);
@@ -116,18 +124,18 @@ public static class Scenes
 		Btn(settings, "Back", options.BackPressed);
 		menu.SettingsUI = settings;
 
-		var storeUI = Obj("StoreUI", canvas, null, false);
+		var storeUI = Panel("StoreUI", canvas);
 		Btn(storeUI, "Buy No Ads", menu.buyAddsPressed);
 		Btn(storeUI, "Done", menu.Finished);
 		Btn(storeUI, "Close", () => storeUI.SetActive(false));
 		menu.StoreUI = storeUI;
 
-		var congrats = Obj("Congratulations", canvas, null, false);
+		var congrats = Panel("Congratulations", canvas);
 		Btn(congrats, "OK", Add<Congratulations>(congrats).OK);
 		menu.Congratulations = congrats;
 
-		var more = Obj("MoreGames", canvas);
-		menu.MG = Add<CanvasGroup>(more);
+		var more = Panel("MoreGames", canvas, true);
+		menu.MG = more.GetComponent<CanvasGroup>();
 		menu.MG.alpha = 0;
 		menu.MG.blocksRaycasts = menu.MG.interactable = false;
 		Btn(more, "Game1", menu.Game1Pressed);
@@ -135,7 +143,7 @@ public static class Scenes
 		Btn(more, "Game3", menu.Game3Pressed);
 		Btn(more, "Back", menu.moreGamesBackPressed);
 
-		var exit = Obj("ExitUI", canvas, "QuitUI", false);
+		var exit = Panel("ExitUI", canvas, false, "QuitUI");
 		var quit = Add<QuitUIController>(exit);
 		Label(exit, "Question", "Do you really want to quit?");
 		Btn(exit, "Yes", quit.YesPressed);
@@ -176,9 +184,9 @@ public static class Scenes
 		var levels = Add<LevelUIController>(canvas);
 		levels.stagesArray = Choices(canvas, "Stage ", 10, levels.LevelClicked);
 		Btn(canvas, "Back", levels.BackClicked);
-		levels.loadingPanel = Obj("Loading", canvas, null, false);
+		levels.loadingPanel = Panel("Loading", canvas);
 		Label(levels.loadingPanel, "Message", "Loading...");
-		levels.StoreUI = Obj("StoreUI", canvas, null, false);
+		levels.StoreUI = Panel("StoreUI", canvas);
 		Btn(levels.StoreUI, "Play", levels.Play);
 		Btn(levels.StoreUI, "Close", () => levels.StoreUI.SetActive(false));
 	}
@@ -231,6 +239,8 @@ public static class Scenes
 		missileLauncher.FireRate = 0.8f;
 		// The player looks down the -z axis, where the enemies come from facing it.
 		player.transform.rotation = Quaternion.Euler(0, 180, 0);
+		// Away from the start point, where player_start puts it.
+		player.transform.position = new Vector3(0, 50, 0);
 		var weapons = Add<WeaponController>(Obj("Weapons"));
 		weapons.weapon_models = new[] { missileModel, gunModel };
 		weapons.WeaponLists = new[] { missileLauncher.gameObject, gunLauncher.gameObject };
@@ -268,10 +278,10 @@ public static class Scenes
 		ui.show_ArmourHealth = Obj("ArmourPanel", hud, null, false);
 		ui.armourHealthCountText = Label(ui.show_ArmourHealth, "Armour Health");
 
-		ui.tapToPlay = Obj("TapToPlay", canvas);
+		ui.tapToPlay = Panel("TapToPlay", canvas, true);
 		Btn(ui.tapToPlay, "Tap To Play", ui.TapToPlay);
 
-		ui.pauseUI = Obj("PausePanel", canvas, null, false);
+		ui.pauseUI = Panel("PausePanel", canvas);
 		var pause = Add<BaseUI>(ui.pauseUI);
 		foreach (string action in new[] { "Resume", "Replay", "Menu", "Store" }) Btn(ui.pauseUI, action, () => pause.UIClicks(action));
 		var music = Add<ingame_music>(Obj("Ambience"));
@@ -280,12 +290,12 @@ public static class Scenes
 		Btn(ui.pauseUI, "Track 1", () => music.change_music(1));
 		Btn(ui.pauseUI, "Track 2", () => music.change_music(2));
 
-		ui.levelFail = Obj("LevelFailed", canvas, null, false);
+		ui.levelFail = Panel("LevelFailed", canvas);
 		var failed = Add<LevelFailedUI>(ui.levelFail);
 		Label(ui.levelFail, "Title", "Mission Failed");
 		foreach (string action in new[] { "Replay", "Next", "Menu", "Store" }) Btn(ui.levelFail, action, () => failed.UIClicks(action));
 
-		ui.levelUp = Obj("LevelComplete", canvas, null, false);
+		ui.levelUp = Panel("LevelComplete", canvas);
 		var complete = Add<LevelCompleteUI>(ui.levelUp);
 		complete.soliderKilledCount = Label(ui.levelUp, "Soldiers");
 		complete.soliderPrize = Label(ui.levelUp, "Soldier Prize");
@@ -299,9 +309,10 @@ public static class Scenes
 		Btn(ui.levelUp, "Next", complete.Next);
 		foreach (string action in new[] { "Replay", "Menu", "Store" }) Btn(ui.levelUp, action, () => complete.UIClicks(action));
 
-		ui.store = Obj("StorePanel", canvas, null, false);
+		ui.store = Panel("StorePanel", canvas);
 		var storePanel = Add<BaseUI>(ui.store);
 		Btn(ui.store, "Close", () => storePanel.UIClicks("Resume"));
+		Btn(ui.store, "Menu", () => storePanel.UIClicks("Menu"));
 
 		ui.player = player;
 		ui.jet = prefabs.jet;

@@ -44,7 +44,7 @@ public static class Session
 			case "press":
 			case "release":
 				Button button = Find(arg);
-				if (button == null) Console.WriteLine("No button '" + arg + "' on screen");
+				if (button == null) Console.WriteLine("No button '" + arg + "' to tap on screen");
 				else if (!button.Tappable) Console.WriteLine("'" + arg + "' can't be tapped now");
 				else if (verb == "tap") button.Click();
 				else if (verb == "press") button.Press();
@@ -71,7 +71,7 @@ public static class Session
 	}
 
 	/// <summary>The shown button of that name that is drawn last, so on top, one that can be tapped
-	/// first.</summary>
+	/// first. A shown panel with a CanvasGroup that blocks taps covers what was drawn before it.</summary>
 	static Button Find(string name)
 	{
 		GameObject canvas = GameObject.Find("Canvas");
@@ -81,6 +81,8 @@ public static class Session
 	static Button Find(Transform t, string name, Button found)
 	{
 		if (!t.gameObject.activeInHierarchy) return found;
+		CanvasGroup group = t.gameObject.GetComponent<CanvasGroup>();
+		if (group != null && group.blocksRaycasts && group.alpha > 0) found = null;
 		Button b = t.gameObject.GetComponent<Button>();
 		if (b != null && t.gameObject.name == name && (found == null || b.Tappable || !found.Tappable)) found = b;
 		for (int i = 0; i < t.childCount; i++) found = Find(t.GetChild(i), name, found);

@@ -24,11 +24,15 @@ public class GameplayTests : GameTest
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(new[] { "2", "100", "5" }, new[] { Label("Level"), Label("Health"), Label("Missiles") });
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("enemy_soldier").Length);
+		Assert.Equal(Obj("PlayerStart").transform.position, Player.transform.position);
 		Assert.Contains("plays battle_music", Log());
 		Do("tap Tap To Play");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Shown("TapToPlay"));
 		Assert.Equal(0, Find<InGameGUI>().Mode);
+		Assert.False(Find<InGameGUI>().can_fire);
+		Do("wait 0.5");
+		Assert.True(Find<InGameGUI>().can_fire);
 	}
 
 	[Fact]
@@ -44,21 +48,31 @@ public class GameplayTests : GameTest
 	[Fact]
 	public void J14_enemies_come_in_waves_take_their_places_and_fire_at_the_player()
 	{
-		Play(1, 1);
+		PlayerPrefs.SetInt("unlocked_levels", 5);
+		Play(1, 5);
 		Do("wait 5");
 		Assert.NotNull(Obj("Humvee1(Clone)"));
+		Assert.False(GameManager.waves_completed);
+		Do("wait 5");
 		Assert.True(GameManager.waves_completed);
 		Do("wait 15");
 		Assert.True(Vector3.Distance(Obj("Humvee1(Clone)").transform.position, new Vector3(0, 0, -60)) <= 15);
-		Assert.True(Obj("Heli(Clone)").transform.position.z > -130);
-		Assert.NotEqual("100", Label("Health"));
+		GameObject[] helis = System.Array.FindAll(GameObject.FindGameObjectsWithTag("Enemy"), e => e.name == "Heli(Clone)");
+		// Each heli stops 20 short of its place: the first of the level and of the waves at -90, the
+		// second of the waves at -100.
+		float[] stops = System.Array.ConvertAll(helis, h => (float)System.Math.Round(h.transform.position.z));
+		System.Array.Sort(stops);
+		Assert.Equal(new[] { -120f, -110f, -110f }, stops);
+		Assert.NotEqual("100", Find<UIController>().PlayerHealth.text);
 	}
 
 	[Fact]
 	public void J15_the_gun_fires_at_the_screen_centre_and_brings_enemies_down()
 	{
 		Play(1, 1);
-		Do("press Fire", "wait 3");
+		Do("press Fire");
+		Assert.Equal(-38.5f, Obj("PlayerBullet(Clone)").GetComponent<player_bullet_mover>().target.z, 1);
+		Do("wait 3");
 		Assert.Equal(Color.red, Find<UIController>().crossHair.color);
 		Do("wait 9");
 		Assert.True(GameManager.heli_destroyed >= 1);
@@ -75,11 +89,13 @@ public class GameplayTests : GameTest
 		Do("press Fire", "wait 2");
 		Assert.Equal("1", Label("Missiles"));
 		Assert.Equal(1, Game.storeManager.GetMissileCount());
+		Log();
 		Do("wait 2", "release Fire");
 		Assert.Equal("0", Label("Missiles"));
 		Assert.Equal(0, Game.storeManager.GetMissileCount());
 		Do("wait 2");
 		Assert.Equal(1, GameManager.heli_destroyed);
+		Assert.Contains("PlayClipAtPoint explosion", Log());
 	}
 
 	[Fact]
@@ -266,7 +282,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J21_the_radio_speaks_every_fifteen_seconds_and_falls_silent_on_pause()
+	public void J21_the_radio_speaks_every_fifteen_seconds_and_is_muted_at_a_fail()
 	{
 		Play(1, 1);
 		ClearEnemies();
@@ -274,11 +290,38 @@ public class GameplayTests : GameTest
 		Do("wait 14");
 		Assert.DoesNotContain("radio_", Log());
 		Do("wait 1.5");
-		Assert.Contains("plays radio_", Log());
-		Do("tap Pause", "tap Resume", "tap Pause", "wait 15");
-		Assert.DoesNotContain("plays radio_", Log());
-		Do("tap Resume", "wait 15");
-		Assert.Contains("plays radio_", Log());
+		string log = Log();
+		Assert.Contains("plays radio_", log);
+		Assert.DoesNotContain("(muted)", log);
+		Find<UIController>().LevelFail();
+		Do("wait 15");
+		Assert.Matches("plays radio_\\w+ \\(muted\\)", Log());
+	}
+
+	[Fact]
+	public void Enemy_bullets_hurt_the_player_they_touch_and_end_on_a_hit_at_their_target_or_in_time()
+	{
+		Play(1, 1);
+		ClearEnemies();
+		var gun = Find<enemy_spawner>().heli_prefab.GetComponent<heli_controller>().weapon.GetComponent<enemy_weapon_controller>();
+		GameObject hit = Shoot(gun.bullet_prefab, new Vector3(0, 0, -30), new Vector3(0, 0, 30));
+		GameObject miss = Shoot(gun.bullet_prefab, new Vector3(0, 20, -30), new Vector3(0, 20, -10));
+		GameObject stray = Shoot(gun.rocket_prefab, new Vector3(0, 40, -30), new Vector3(0, 40, -300));
+		Do("wait 0.5");
+		Assert.Equal("97", Label("Health"));
+		Assert.True(hit == null && miss == null && stray != null);
+		Shoot(gun.rocket_prefab, new Vector3(0, 0, -30), Vector3.zero);
+		Do("wait 1");
+		Assert.Equal("85", Label("Health"));
+		Do("wait 4");
+		Assert.True(stray == null);
+	}
+
+	static GameObject Shoot(GameObject prefab, Vector3 from, Vector3 target)
+	{
+		var shot = (GameObject)Object.Instantiate(prefab, from, Quaternion.identity);
+		shot.GetComponent<enemy_bullet_mover>().target = target;
+		return shot;
 	}
 
 	[Fact]

@@ -17,6 +17,8 @@ namespace UnityEngine
 		internal static List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
 		internal static bool loading;
 		internal static double time;
+		// Waits end within this much of their time, as float seconds never sum exactly to a frame.
+		const double due = 1e-4;
 		static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
 		internal static int sceneIndex = -1, pendingScene = -1;
@@ -90,7 +92,7 @@ namespace UnityEngine
 			{
 				if (c.done) continue;
 				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) c.done = true;
-				else if (Time.frameCount >= c.waitFrame && time >= c.waitTime && (c.waitFor == null || c.waitFor.done)) Advance(c);
+				else if (Time.frameCount >= c.waitFrame && time >= c.waitTime - due && (c.waitFor == null || c.waitFor.done)) Advance(c);
 			}
 			coroutines.RemoveAll(c => c.done);
 			Broadcast("OnGUI", true);
@@ -139,7 +141,7 @@ namespace UnityEngine
 			}
 			foreach (var d in destroyQueue.ToArray())
 			{
-				if (d.Value > time) continue;
+				if (d.Value > time + due) continue;
 				destroyQueue.Remove(d);
 				var go = d.Key as GameObject;
 				if (go != null) Remove(go);
@@ -176,10 +178,15 @@ namespace UnityEngine
 		{
 			if (go.destroyed) return;
 			if (go.activeInHierarchy) Deactivate(go);
-			foreach (Transform child in go.transform.children.ToArray()) Remove(child.gameObject);
+			go.transform.Attach(null);
+			Discard(go);
+		}
+
+		static void Discard(GameObject go)
+		{
+			foreach (Transform child in go.transform.children) Discard(child.gameObject);
 			go.destroyed = true;
 			foreach (Component c in go.components) c.destroyed = true;
-			go.transform.Attach(null);
 			objects.Remove(go);
 		}
 

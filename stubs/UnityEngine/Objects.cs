@@ -240,6 +240,11 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
+			if (!gameObject.activeInHierarchy)
+			{
+				Debug.Log("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+				return null;
+			}
 			var c = new Coroutine { routine = routine, owner = this };
 			Engine.coroutines.Add(c);
 			Engine.Advance(c);

@@ -62,8 +62,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
@@ -102,7 +100,7 @@ namespace UnityEngine
 				float t = -b - (float)Math.Sqrt(disc);
 				if (t < 0 || t > best) continue;
 				best = t;
-				hitInfo = new RaycastHit { collider = c, point = origin + d * t, distance = t };
+				hitInfo = new RaycastHit { collider = c, point = origin + d * t };
 			}
 			return hitInfo.collider != null;
 		}

@@ -79,10 +79,10 @@ namespace UnityEngine
 			RunStarts();
 			if (Time.timeScale > 0)
 			{
-				Broadcast("FixedUpdate", true);
+				Broadcast("FixedUpdate");
 				Physics.Step(Time.fixedDeltaTime);
 			}
-			Broadcast("Update", true);
+			Broadcast("Update");
 			foreach (GameObject go in objects.ToArray())
 			{
 				var agent = go.GetComponent<NavMeshAgent>();
@@ -95,8 +95,17 @@ namespace UnityEngine
 				else if (Time.frameCount >= c.waitFrame && time >= c.waitTime - due && (c.waitFor == null || c.waitFor.done)) Advance(c);
 			}
 			coroutines.RemoveAll(c => c.done);
-			Broadcast("OnGUI", true);
+			Broadcast("OnGUI");
 			EndOfFrame();
+		}
+
+		/// <summary>The scripts on active objects, each checked as it comes, since a message to one may
+		/// deactivate or destroy the next.</summary>
+		static IEnumerable<MonoBehaviour> Scripts()
+		{
+			foreach (GameObject go in objects.ToArray())
+				foreach (Component c in go.components.ToArray())
+					if (c is MonoBehaviour && !c.destroyed && go.activeInHierarchy) yield return (MonoBehaviour)c;
 		}
 
 		static void RunStarts()
@@ -104,31 +113,19 @@ namespace UnityEngine
 			for (bool more = true; more;)
 			{
 				more = false;
-				foreach (GameObject go in objects.ToArray())
+				foreach (MonoBehaviour b in Scripts())
 				{
-					if (!go.activeInHierarchy) continue;
-					foreach (Component c in go.components.ToArray())
-					{
-						var b = c as MonoBehaviour;
-						if (b == null || !b.awoken || b.started || !b.enabled || b.destroyed) continue;
-						b.started = more = true;
-						Invoke(b, "Start", new object[0]);
-					}
+					if (!b.awoken || b.started || !b.enabled) continue;
+					b.started = more = true;
+					Invoke(b, "Start", new object[0]);
 				}
 			}
 		}
 
-		static void Broadcast(string message, bool startedOnly, params object[] args)
+		static void Broadcast(string message)
 		{
-			foreach (GameObject go in objects.ToArray())
-			{
-				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray())
-				{
-					var b = c as MonoBehaviour;
-					if (b != null && b.enabled && b.awoken && (b.started || !startedOnly) && !b.destroyed && go.activeInHierarchy) Invoke(b, message, args);
-				}
-			}
+			foreach (MonoBehaviour b in Scripts())
+				if (b.enabled && b.awoken && b.started) Invoke(b, message, new object[0]);
 		}
 
 		static void EndOfFrame()
@@ -168,10 +165,7 @@ namespace UnityEngine
 			finally { loading = false; }
 			foreach (GameObject go in objects.GetRange(first, objects.Count - first))
 				if (go.transform.parent == null) Activate(go);
-			foreach (GameObject go in objects.ToArray())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components.ToArray())
-						if (c is MonoBehaviour) Invoke(c, "OnLevelWasLoaded", new object[] { index });
+			foreach (MonoBehaviour b in Scripts()) Invoke(b, "OnLevelWasLoaded", new object[] { index });
 		}
 
 		static void Remove(GameObject go)

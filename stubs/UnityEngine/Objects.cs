@@ -149,12 +149,7 @@ namespace UnityEngine
 
 		public bool CompareTag(string t) { return tag == t; }
 
-		public T GetComponent<T>()
-		{
-			foreach (Component c in components)
-				if (c is T && !c.destroyed) return (T)(object)c;
-			return default(T);
-		}
+		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
 		internal Component GetComponent(Type type)
 		{

@@ -246,7 +246,7 @@ public static class Scenes
 		weapons.WeaponLists = new[] { missileLauncher.gameObject, gunLauncher.gameObject };
 		weapons.Gun = gunModel;
 		weapons.change_btn_texs = new[] { new Texture2D(64, 64) { name = "missile_icon" }, new Texture2D(64, 64) { name = "gun_icon" } };
-		// Unity's legacy GUI buttons; game_starter hides them once play is set up.
+		// Unity's legacy GUI buttons; game_starter hides them until play starts.
 		var legacy = Obj("LegacyGUI");
 		Add<GUITexture>(Obj("fire_btn", legacy));
 		Add<GUITexture>(Obj("weapon_change", legacy));

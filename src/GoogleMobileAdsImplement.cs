@@ -68,6 +68,9 @@ public class GoogleMobileAdsImplement : MonoBehaviour {
 			print("Admob- start returning: ads bought");
 			return;
 		}
+		if (bannerView == null) {
+			InitBannerForSingleObj ();
+		}
 		bannerView.Show ();
 	}
 

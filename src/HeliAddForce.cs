@@ -10,10 +10,10 @@ public class HeliAddForce : MonoBehaviour
     void Start()
     {
         rigidBody = this.GetComponent<Rigidbody>();
-        // Scaled by Time.deltaTime, so this one-off launch varies with frame rate; at 1/60 s the
-        // multiplier is 1000.
-        rigidBody.AddForce(new Vector3(0.2f, 1, 0) * Time.deltaTime * 60000, ForceMode.Impulse);
-        rigidBody.AddTorque(Vector3.right * Time.deltaTime * 40, ForceMode.Impulse);
+        // Scaled by the fixed physics step, so this one-off launch is the same whatever the frame
+        // rate; at a 0.02 s step the multiplier is 1200.
+        rigidBody.AddForce(new Vector3(0.2f, 1, 0) * Time.fixedDeltaTime * 60000, ForceMode.Impulse);
+        rigidBody.AddTorque(Vector3.right * Time.fixedDeltaTime * 40, ForceMode.Impulse);
         print("It is working");
     }
     void Awake()

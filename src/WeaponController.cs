@@ -65,20 +65,20 @@ public class WeaponController : MonoBehaviour {
 		{
 			if(Hit.collider.CompareTag("Enemy") || Hit.collider.CompareTag("enemy_soldier"))
 				{
-					gui_script.red_cross_hair = true; 
+					if(gui_script != null) gui_script.red_cross_hair = true; 
 					 if(uiController != null){
 						uiController.ChangeCrossHairColor(0);
 					}
 				}
 				else{
-					gui_script.red_cross_hair = false; 
+					if(gui_script != null) gui_script.red_cross_hair = false; 
 					if(uiController != null){
 						uiController.ChangeCrossHairColor(1);
 					}
 				}
 		}
 		else{
-			gui_script.red_cross_hair = false; 
+			if(gui_script != null) gui_script.red_cross_hair = false; 
 		}
 		}
 	}

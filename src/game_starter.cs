@@ -142,6 +142,7 @@ public GameObject gui_btns;
 	Time.timeScale = 1f;
 	gui_script.Mode = 0;
 	if(gui_btns!=null){
+	gui_btns.SetActive(true);
 }
 	StartCoroutine(gui_script.permit_to_fire());
 	// Disabling stops this Update once play begins.

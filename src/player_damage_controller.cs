@@ -19,6 +19,7 @@ public GameObject Cam;
 private int level_no;
 private float healed_time;
 public GUITexture damage_shower_texture;
+private Coroutine healing;
 
 public UIController uiController;
 	// Use this for initialization
@@ -89,7 +90,9 @@ public UIController uiController;
 	// recovery.
 	if (current_damage >= 12) {
 
-			StopCoroutine (healed ());
+			if (healing != null) {
+				StopCoroutine (healing);
+			}
 			can_damage = true;
 			if (damage_shower_texture != null) {
 				damage_shower_texture.enabled = false;
@@ -105,7 +108,7 @@ public UIController uiController;
 				damage_shower_texture.enabled = true;
 			}
 			show_damage ();
-			StartCoroutine (healed ());
+			healing = StartCoroutine (healed ());
 
 		} else if(can_damage && !is_player_dead)
 		{
@@ -127,7 +130,7 @@ public UIController uiController;
 		}
 		
 		show_damage();
-		StartCoroutine(healed());
+		healing = StartCoroutine(healed());
 		}
 	}
 	public IEnumerator healed()

@@ -8,6 +8,8 @@ public class AdsTests : GameTest
 	{
 		Assert.True(AllAds.instance.banner.IsOnScreen);
 		Log();
+		Find<GoogleMobileAdsImplement>().ShowBanner();
+		Assert.Contains("banner shown", Log());
 		Play(1, 1, false);
 		Assert.Contains("interstitial shown", Log());
 		Assert.False(AllAds.instance.banner.IsOnScreen);

@@ -26,7 +26,9 @@ public class GameplayTests : GameTest
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("enemy_soldier").Length);
 		Assert.Equal(Obj("PlayerStart").transform.position, Player.transform.position);
 		Assert.Contains("plays battle_music", Log());
+		Assert.False(Shown("LegacyGUI"));
 		Do("tap Tap To Play");
+		Assert.True(Shown("LegacyGUI"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Shown("TapToPlay"));
 		Assert.Equal(0, Find<InGameGUI>().Mode);

@@ -253,6 +253,8 @@ namespace UnityEngine
 				if (c.routine == routine) c.done = true;
 		}
 
+		public void StopCoroutine(Coroutine routine) { routine.done = true; }
+
 		public static void print(object message) { Debug.Log(message); }
 	}
 

@@ -15,7 +15,7 @@ public class BarelExplosion : MonoBehaviour
 	{
 			// Kills every enemy_soldier collider within 15 units, each of which needs an
 			// enemy_controller. The barrel hides at once and is destroyed after 4 s.
-			GameObject obj5 = Instantiate(ref_explosion, gameObject.transform.position, Quaternion.identity) as GameObject;
+			Instantiate(ref_explosion, gameObject.transform.position, Quaternion.identity);
 		
 			Collider[] hitColliders = Physics.OverlapSphere(transform.position, 15);
 

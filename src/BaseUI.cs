@@ -12,8 +12,6 @@ public class BaseUI : MonoBehaviour {
     /// </summary>
     public void UIClicks(string action)
     {
-        GoogleMobileAdsImplement m_googleMobileAdsImplement = FindObjectOfType<GoogleMobileAdsImplement>();
-   
         if (Singleton<GameController>.Instance.soundController != null)
         {
             Singleton<GameController>.Instance.soundController.PlayButtonClick();
@@ -56,8 +54,6 @@ public class BaseUI : MonoBehaviour {
 
             // Unlike the other actions, this leaves Time.timeScale as it is.
             case "Store":
-
-                int rand = Random.Range(0, 2);
 
                 AllAds.instance.ShowHeyzAppInterstetials();
 

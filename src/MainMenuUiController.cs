@@ -50,7 +50,7 @@ public class MainMenuUiController : MonoBehaviour
 	void Start()
 	{
 		SetInitialPrefs ();
-		SoundController sound = FindObjectOfType<SoundController> () as SoundController;
+		SoundController sound = FindObjectOfType<SoundController> ();
 		if (sound != null) {
 			sound.PlayMainMenuMusic ();
 		}
@@ -71,7 +71,6 @@ public class MainMenuUiController : MonoBehaviour
 	
 	private void showBanner()
 	{
-		int val = PlayerPrefs.GetInt ("AddsBought", 0);
 		Debug.Log (" before banner show ");
 		Debug.Log (" after banner show ");
 	}

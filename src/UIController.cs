@@ -50,7 +50,7 @@ public class UIController : MonoBehaviour
 		gameStarter = FindObjectOfType<game_starter>();
 
 		levelNumber.text = Singleton<GameController>.Instance.SelectedLevel.ToString();
-		SoundController sound = FindObjectOfType<SoundController> () as SoundController;
+		SoundController sound = FindObjectOfType<SoundController> ();
 		if (sound != null) {
 			sound.PlayInGameMusic();
 		}

@@ -44,7 +44,6 @@ public GameObject gui_btns;
 	{
 	if(play_it_is)
 	{
-		GameManager game_script = Camera.main.GetComponent<GameManager>();
 		return;
 	}
 	

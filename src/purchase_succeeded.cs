@@ -25,29 +25,22 @@ public class purchase_succeeded : MonoBehaviour {
 	public void ads_purchased_CB() {
 		PlayerPrefs.SetInt("AddsBought", 1);
 		should_show_ads = false;
-		GoogleMobileAdsImplement google_script = gameObject.GetComponent<GoogleMobileAdsImplement>();
-		if (google_script != null) {
-		}
 	}
 	
 	public void coins1PurchaseSuccessCb() {
-		int value = store.deals_prices[0];
-		set_coins_value(value);
+		set_coins_value(store.deals_prices[0]);
 	}
 
 	public void coins2PurchaseSuccessCb() {
-		int value = store.deals_prices[1];
-		set_coins_value(value);
+		set_coins_value(store.deals_prices[1]);
 	}
 
 	public void coins3PurchaseSuccessCb() {
-		int value = store.deals_prices[2];
-		set_coins_value(value);
+		set_coins_value(store.deals_prices[2]);
 	}
 
 	public void coins4PurchaseSuccessCb() {
-		int value = store.deals_prices[3];
-		set_coins_value(value);
+		set_coins_value(store.deals_prices[3]);
 	}
 
 

@@ -38,10 +38,10 @@ public class BaseUI : MonoBehaviour {
                 gameObject.SetActive(false);
                 Time.timeScale = 1.0f;
 
-                HeliVoiceController g = GameObject.FindObjectOfType<HeliVoiceController>();
-                if (g != null)
+                HeliVoiceController voices = GameObject.FindObjectOfType<HeliVoiceController>();
+                if (voices != null)
                 {
-                    g.UnMute();
+                    voices.UnMute();
                 }
                 break;
 
@@ -68,8 +68,8 @@ public class BaseUI : MonoBehaviour {
     /// </summary>
     void ShowStore()
     {
-        UIController uic = GameObject.FindObjectOfType<UIController>();
-        uic.Show_Store();
+        UIController uiController = GameObject.FindObjectOfType<UIController>();
+        uiController.Show_Store();
         
     }
 

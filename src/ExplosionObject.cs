@@ -36,8 +36,8 @@ public class ExplosionObject : MonoBehaviour {
 			
 				if(Instance.GetComponent<Rigidbody>())
 				{
-				Vector3 Force1 = new Vector3(Random.Range(-Force.x, Force.x), Random.Range(-Force.y, Force.y), Random.Range(-Force.z, Force.z));
-				Instance.GetComponent<Rigidbody>().AddForce(Force1); 
+				Vector3 RandomForce = new Vector3(Random.Range(-Force.x, Force.x), Random.Range(-Force.y, Force.y), Random.Range(-Force.z, Force.z));
+				Instance.GetComponent<Rigidbody>().AddForce(RandomForce); 
 				}
 			}
 		}

@@ -7,15 +7,15 @@ public class HeliVoiceController : MonoBehaviour
     public AudioClip[] audioClip;
     public AudioClip[] powerUps;
     public AudioClip[] LevelUpSounds;
-    private float NextTime = 15f;
-    private float CurrentTime;
+    private float VoiceInterval = 15f;
+    private float LastVoiceTime;
     private AudioSource audiosource;
     public bool Stop;
     // Use this for initialization
     void Start()
     {
         // The timer starts here, so the first voice line comes after 15 seconds.
-        CurrentTime = Time.time;
+        LastVoiceTime = Time.time;
     }
     void Awake()
     {
@@ -27,9 +27,9 @@ public class HeliVoiceController : MonoBehaviour
         if (Stop)
             return;
         // A random voice line is tried every 15 seconds while Stop is false.
-        if (Time.time > CurrentTime + NextTime)
+        if (Time.time > LastVoiceTime + VoiceInterval)
         {
-            CurrentTime = Time.time;
+            LastVoiceTime = Time.time;
             PlaySound();
         }
     }

@@ -117,10 +117,10 @@ public class LevelCompleteUI : BaseUI
     /// </summary>
     public void PowerUpSound()
     {
-        HeliVoiceController g = GameObject.FindObjectOfType<HeliVoiceController>();
-        if (g != null)
+        HeliVoiceController voices = GameObject.FindObjectOfType<HeliVoiceController>();
+        if (voices != null)
         {
-            g.PowerUpSound();
+            voices.PowerUpSound();
         }
     }
 

@@ -182,9 +182,9 @@ public class UIController : MonoBehaviour
 				player_position = Camera.main.transform.position;
 			}
 
-			GameObject bullet = Instantiate (jet, new Vector3 (player_position.x - 10, player_position.y - 2, player_position.z), Quaternion.identity) as GameObject;
+			GameObject airStrikeJet = Instantiate (jet, new Vector3 (player_position.x - 10, player_position.y - 2, player_position.z), Quaternion.identity) as GameObject;
 
-			bullet.transform.LookAt(player_position);
+			airStrikeJet.transform.LookAt(player_position);
 				
 			Singleton<GameController>.Instance.storeManager.GiveAirStrike (-1);
 		}

@@ -14,7 +14,7 @@ public class WeaponController : MonoBehaviour {
 	
 	private bool delay_in_start;
 	
-	private bool FireCheck;
+	private bool FireStopped;
 	private UIController uiController;
 	
 	 void Start () {
@@ -115,7 +115,7 @@ public class WeaponController : MonoBehaviour {
 		yield return new WaitForSeconds(.04f);
 		Gun.transform.position += new Vector3(0,0,0.03f);
 		
-		if(FireCheck==false){
+		if(FireStopped==false){
 			StartCoroutine(MoveBack_Fro());
 		}
 	}
@@ -123,14 +123,14 @@ public class WeaponController : MonoBehaviour {
 	public void ShootFromCanvas(){
 		
 		LaunchWeapon();
-		if(FireCheck == true){
+		if(FireStopped == true){
 			StartCoroutine(MoveBack_Fro());
-			FireCheck = false;
+			FireStopped = false;
 		}
 	}
 	
 	public void FireIsStop(){
-		FireCheck = true;
+		FireStopped = true;
 		StopCoroutine(MoveBack_Fro());
 	}
 	

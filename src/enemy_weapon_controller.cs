@@ -98,10 +98,10 @@ public class enemy_weapon_controller : MonoBehaviour {
 			} else {
 				if (Time.time > next_fire_time + fire_rate) {
 				    next_fire_time = Time.time;
-					GameObject bullet = Instantiate(rocket_prefab, bullet_pos.position, Quaternion.identity) as GameObject;
-					enemy_bullet_mover script = bullet.GetComponent<enemy_bullet_mover>();
+					GameObject rocket = Instantiate(rocket_prefab, bullet_pos.position, Quaternion.identity) as GameObject;
+					enemy_bullet_mover script = rocket.GetComponent<enemy_bullet_mover>();
 					script.target = new Vector3(player_pos.x + Random.Range(0, 4), player_pos.y + Random.Range(0, 4), player_pos.z);
-					bullet.transform.LookAt(script.target);
+					rocket.transform.LookAt(script.target);
 					number_of_fire += 1;
 					can_fire_change(1);
 				}

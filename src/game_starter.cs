@@ -78,25 +78,25 @@ public GameObject gui_btns;
 	// level_no indexes both env_array and env_array_pos, so the two arrays must match in length.
 	if(env_array[level_no]!=null)
 	{
-	GameObject temp = (GameObject)Instantiate(env_array[level_no],env_array_pos[level_no].position,env_array_pos[level_no].rotation);
-	array_start_pos array_script = temp.GetComponent<array_start_pos>();
-	int m = 0;
-	 // level_elements holds prefab indexes. m advances only for valid ones, so a bad entry uses no
-	 // spawn point. For example, [0,5,1] with two prefabs puts prefab 0 at point 0 and prefab 1 at
-	 // point 1.
+	GameObject env = (GameObject)Instantiate(env_array[level_no],env_array_pos[level_no].position,env_array_pos[level_no].rotation);
+	array_start_pos array_script = env.GetComponent<array_start_pos>();
+	int spawn_index = 0;
+	 // level_elements holds prefab indexes. spawn_index advances only for valid ones, so a bad entry
+	 // uses no spawn point. For example, [0,5,1] with two prefabs puts prefab 0 at point 0 and
+	 // prefab 1 at point 1.
 	 foreach(int i in array_script.level_elements)
 	 {
 	 if( i >= 0 && i < prefabs_enemy_objs.Length )
 	 {
-	GameObject obj = Instantiate(prefabs_enemy_objs[i],array_script.array_enemy_pos[m].position,Quaternion.identity)as GameObject;
+	GameObject obj = Instantiate(prefabs_enemy_objs[i],array_script.array_enemy_pos[spawn_index].position,Quaternion.identity)as GameObject;
 	// Only prefab 0 is told its spawn point index.
 	if(i == 0)
 	{
-	obj.SendMessage("my_spawn_id",m);
+	obj.SendMessage("my_spawn_id",spawn_index);
 	}
 	
 	
-	m++;
+	spawn_index++;
 	
 	}
 	else

@@ -14,7 +14,7 @@ public class heli_controller : MonoBehaviour {
 	private bool is_destroyed = false;
 	private int total_health;
 	private int my_pos_id = -1;
-	private Transform temp_target;
+	private Transform destination;
 	
 	// Use this for initialization
 	void Start () {
@@ -27,7 +27,7 @@ public class heli_controller : MonoBehaviour {
 		} else {
 			rand = my_pos_id;
 		}
-		temp_target = pos.trasn[rand];
+		destination = pos.trasn[rand];
 		flying = true;
 		total_health = 100;
 	}
@@ -35,7 +35,7 @@ public class heli_controller : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (flying) {
-			Quaternion targetRotation = Quaternion.LookRotation(temp_target.position - transform.position);
+			Quaternion targetRotation = Quaternion.LookRotation(destination.position - transform.position);
 			transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, 0.05f);
 			transform.Translate(Vector3.forward * 10f * Time.deltaTime);
 			need_rotation = true;
@@ -63,7 +63,7 @@ public class heli_controller : MonoBehaviour {
 		// Once counter reaches 7 the distance check runs every frame, since counter is never
 		// reset.
 		if (counter >= 7) {
-			float distance = Vector3.Distance(transform.position, temp_target.position);
+			float distance = Vector3.Distance(transform.position, destination.position);
 			if (distance < 20f) {
 				flying = false;
 			}

@@ -61,18 +61,18 @@ IEnumerator check_for_others()
 {
 // Waiting one frame lets enemies spawned in the same frame be counted.
 yield return null;
-int counter = 0;
+int same_humvees = 0;
 GameObject[] objs = GameObject.FindGameObjectsWithTag("Enemy");
 foreach(GameObject obj in objs)
 {
 if( obj.name == "Humvee1(Clone)" && obj != gameObject && gameObject.activeInHierarchy)
 {
-counter++;
+same_humvees++;
 }
 }
 // With two or more other enemies of that name present, this one removes itself through the normal
 // damage path.
-if (counter >= 2)
+if (same_humvees >= 2)
 {
 damage(1000);
 }
@@ -111,8 +111,8 @@ public void explode()
 	GameManager.humvee_destroyed++;
 	if(destroyed_car != null)
 	{
-	GameObject temp = (GameObject)Instantiate(destroyed_car,transform.position,Quaternion.identity);
-	temp.transform.localEulerAngles = transform.localEulerAngles;
+	GameObject wreck = (GameObject)Instantiate(destroyed_car,transform.position,Quaternion.identity);
+	wreck.transform.localEulerAngles = transform.localEulerAngles;
 Destroy(gameObject);
 		}
 else{
@@ -134,8 +134,8 @@ is_destroyed = true;
 GameManager.humvee_destroyed++;
 if(destroyed_car != null)
 {
-GameObject temp = (GameObject)Instantiate(destroyed_car,transform.position,Quaternion.identity);
-temp.transform.localEulerAngles = transform.localEulerAngles;
+GameObject wreck = (GameObject)Instantiate(destroyed_car,transform.position,Quaternion.identity);
+wreck.transform.localEulerAngles = transform.localEulerAngles;
 
 	if(air_strike_explosion != null)
 	{

@@ -120,8 +120,8 @@ public UIController uiController;
 		is_player_dead = true;
 		if(GameObject.FindGameObjectWithTag("ingamegui")!=null)
 		{
-		GameObject temp = GameObject.FindGameObjectWithTag("ingamegui");
-		temp.SendMessage("player_dead");
+		GameObject ingamegui = GameObject.FindGameObjectWithTag("ingamegui");
+		ingamegui.SendMessage("player_dead");
 		}
 		}
 		if(damage_shower_texture != null)

@@ -58,8 +58,8 @@ public class purchase_succeeded : MonoBehaviour {
 			break;
 		case 1: // in-game
 			if (GameObject.FindGameObjectWithTag("ingamegui") != null) {
-				GameObject ingamegui_script = GameObject.FindGameObjectWithTag("ingamegui");
-				ingamegui_script.SendMessage("coins_increased");
+				GameObject ingamegui = GameObject.FindGameObjectWithTag("ingamegui");
+				ingamegui.SendMessage("coins_increased");
 			}
 			break;
 		}

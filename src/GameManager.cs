@@ -37,7 +37,7 @@ public class GameManager : MonoBehaviour
         // missions.
         if (Singleton<GameController>.Instance.SelectedMission == 2)// для второй миссии
         {
-        	level_no = Singleton<GameController>.Instance.SelectedLevel + 10; // 1 - 10 уровней для перовй миссии, 11 - 20 для второй
+        	level_no = Singleton<GameController>.Instance.SelectedLevel + GameController.LEVELS_PER_MISSION; // 1 - 10 уровней для перовй миссии, 11 - 20 для второй
         }
         else// для первой миссии
         {

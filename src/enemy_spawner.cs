@@ -19,7 +19,7 @@ public class enemy_spawner : MonoBehaviour {
 	void Awake () {
 		level_no = Singleton<GameController>.Instance.SelectedLevel;
 		if (Singleton<GameController>.Instance.SelectedMission == 2) {
-			level_no += 10;
+			level_no += GameController.LEVELS_PER_MISSION;
 		}
 		// UIController.Start reads the level's rocket allowance.
 		max_rockets = number_of_rockets[level_no];

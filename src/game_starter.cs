@@ -47,10 +47,10 @@ public GameObject gui_btns;
 		return;
 	}
 	
-	if(Singleton<GameController>.Instance.SelectedMission == 2) // for multiplayer
+	if(Singleton<GameController>.Instance.SelectedMission == 2) // for mission 2
 	{
-	// Multiplayer levels sit ten slots after the single-player ones in env_array.
-	level_no = Singleton<GameController>.Instance.SelectedLevel + 10;
+	// Mission 2's levels sit ten slots after mission 1's in env_array.
+	level_no = Singleton<GameController>.Instance.SelectedLevel + GameController.LEVELS_PER_MISSION;
 	}
 	else{
 	level_no =  Singleton<GameController>.Instance.SelectedLevel;

@@ -4,7 +4,7 @@ using Xunit;
 public class AdsTests : GameTest
 {
 	[Fact]
-	public void J23_interstitials_banner_and_static_ads_show_at_their_moments()
+	public void Interstitials_banner_and_static_ads_show_at_their_moments()
 	{
 		Assert.True(AllAds.instance.banner.IsOnScreen);
 		Log();

@@ -16,7 +16,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J13_level_start_builds_the_level_and_holds_it_until_the_tap()
+	public void Level_start_builds_the_level_and_holds_it_until_the_tap()
 	{
 		Game.storeManager.GiveMissile(2);
 		PlayerPrefs.SetInt("unlocked_levels", 2);
@@ -48,7 +48,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J14_enemies_come_in_waves_take_their_places_and_fire_at_the_player()
+	public void Enemies_come_in_waves_take_their_places_and_fire_at_the_player()
 	{
 		PlayerPrefs.SetInt("unlocked_levels", 5);
 		Play(1, 5);
@@ -69,7 +69,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J15_the_gun_fires_at_the_screen_centre_and_brings_enemies_down()
+	public void The_gun_fires_at_the_screen_centre_and_brings_enemies_down()
 	{
 		Play(1, 1);
 		Do("press Fire");
@@ -81,7 +81,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J15_missiles_spend_level_rockets_before_bought_ones_and_hurt_what_they_hit()
+	public void Missiles_spend_level_rockets_before_bought_ones_and_hurt_what_they_hit()
 	{
 		Game.storeManager.GiveMissile(1);
 		Play(1, 1);
@@ -101,7 +101,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J16_hits_show_on_the_health_label_and_death_brings_the_fail_panel()
+	public void Hits_show_on_the_health_label_and_death_brings_the_fail_panel()
 	{
 		Play(1, 1);
 		ClearEnemies();
@@ -161,7 +161,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J17_power_ups_use_what_the_player_has_or_open_the_store()
+	public void Power_ups_use_what_the_player_has_or_open_the_store()
 	{
 		Game.storeManager.GiveMediPack(1);
 		Game.storeManager.GiveAirStrike(1);
@@ -186,7 +186,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J18_a_win_shows_the_counts_pays_the_coins_and_opens_the_next_level()
+	public void A_win_shows_the_counts_pays_the_coins_and_opens_the_next_level()
 	{
 		PlayerPrefs.SetInt("TotalCoins", 100);
 		Play(1, 1);
@@ -246,7 +246,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J19_pause_freezes_time_and_its_buttons_resume_reload_or_leave()
+	public void Pause_freezes_time_and_its_buttons_resume_reload_or_leave()
 	{
 		Play(1, 1);
 		var radio = Obj("Radio").GetComponent<AudioSource>();
@@ -272,7 +272,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J20_a_bullet_blows_up_the_barrel_and_the_soldiers_near_it()
+	public void A_bullet_blows_up_the_barrel_and_the_soldiers_near_it()
 	{
 		Play(1, 1);
 		Log();
@@ -284,7 +284,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J21_the_radio_speaks_every_fifteen_seconds_and_is_muted_at_a_fail()
+	public void The_radio_speaks_every_fifteen_seconds_and_is_muted_at_a_fail()
 	{
 		Play(1, 1);
 		ClearEnemies();
@@ -327,7 +327,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J22_explosions_push_throw_debris_flash_and_clear_themselves()
+	public void Explosions_push_throw_debris_flash_and_clear_themselves()
 	{
 		Play(1, 1);
 		Do("wait 5");
@@ -347,7 +347,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void J22_spinners_turn_soldiers_face_the_player_music_changes_and_wrecks_sink()
+	public void Spinners_turn_soldiers_face_the_player_music_changes_and_wrecks_sink()
 	{
 		Play(1, 1);
 		Transform radar = Obj("Radar").transform, rotor = Obj("Rotor").transform, soldier = Obj("Soldier(Clone)").transform;

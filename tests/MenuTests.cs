@@ -5,14 +5,14 @@ using Xunit;
 public class MenuTests : GameTest
 {
 	[Fact]
-	public void J1_menu_opens_with_its_music_and_the_ad_object()
+	public void Menu_opens_with_its_music_and_the_ad_object()
 	{
 		Assert.Contains("plays menu_music", Log());
 		Assert.True(Shown("No Ads"));
 	}
 
 	[Fact]
-	public void J2_play_loads_mission_selection_after_the_click()
+	public void Play_loads_mission_selection_after_the_click()
 	{
 		Do("tap Play");
 		Assert.Equal("MainMenu", Scene);
@@ -21,7 +21,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J3_settings_flip_music_at_once_and_sound_for_the_clicks()
+	public void Settings_flip_music_at_once_and_sound_for_the_clicks()
 	{
 		Do("tap Settings");
 		var options = Find<OptionsUIController>();
@@ -40,7 +40,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J4_store_panel_opens_and_buying_plays_the_click()
+	public void Store_panel_opens_and_buying_plays_the_click()
 	{
 		Do("tap Store");
 		Assert.True(Shown("StoreUI"));
@@ -50,7 +50,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J5_links_open_the_store_pages()
+	public void Links_open_the_store_pages()
 	{
 		Do("tap Rate", "wait 0.2", "tap Exit", "tap Rate Us", "tap More Games", "tap Game3");
 		string log = Log();
@@ -60,7 +60,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J6_more_games_panel_shows_and_hides_with_a_video()
+	public void More_games_panel_shows_and_hides_with_a_video()
 	{
 		var more = Find<MainMenuUiController>().MG;
 		Do("tap More Games", "wait 0.2");
@@ -75,7 +75,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J7_exit_dialog_closes_on_escape_and_no_and_quits_on_yes()
+	public void Exit_dialog_closes_on_escape_and_no_and_quits_on_yes()
 	{
 		Do("tap Exit");
 		Assert.True(Shown("ExitUI"));
@@ -90,7 +90,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J8_watch_video_shows_a_rewarded_video()
+	public void Watch_video_shows_a_rewarded_video()
 	{
 		Log();
 		Do("tap Free Video");
@@ -98,7 +98,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J9_purchases_remove_ads_and_credit_coins_under_the_keys_the_game_reads()
+	public void Purchases_remove_ads_and_credit_coins_under_the_keys_the_game_reads()
 	{
 		Call(Find<MainMenuUiController>(), "PurchaseSuccesCb", 0);
 		Engine.Frame();
@@ -114,7 +114,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J10_congratulations_show_and_hide()
+	public void Congratulations_show_and_hide()
 	{
 		Do("tap Store", "tap Done");
 		Assert.True(Shown("Congratulations"));

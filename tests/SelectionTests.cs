@@ -5,7 +5,7 @@ using Xunit;
 public class SelectionTests : GameTest
 {
 	[Fact]
-	public void J11_missions_past_the_unlocked_count_are_locked()
+	public void Missions_past_the_unlocked_count_are_locked()
 	{
 		Do("tap Play", "wait 0.2");
 		var missions = Find<MissionSelectionUIController>();
@@ -23,7 +23,7 @@ public class SelectionTests : GameTest
 	}
 
 	[Fact]
-	public void J12_levels_lock_past_the_unlocked_count_and_play_loads_the_game()
+	public void Levels_lock_past_the_unlocked_count_and_play_loads_the_game()
 	{
 		PlayerPrefs.SetInt("unlocked_levels", 3);
 		Do("tap Play", "wait 0.2", "tap Mission 1", "wait 0.2");
@@ -44,7 +44,7 @@ public class SelectionTests : GameTest
 	}
 
 	[Fact]
-	public void J12_an_earlier_mission_has_every_stage_open_and_back_returns()
+	public void An_earlier_mission_has_every_stage_open_and_back_returns()
 	{
 		PlayerPrefs.SetInt("unlocked_missions", 2);
 		Do("tap Play", "wait 0.2", "tap Mission 1", "wait 0.2");
